@@ -671,8 +671,8 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                     {
                         #region 班表
                         // The first employee of a band writes the band header on the left. Band 0
-                        // uses fixed rows 2 and 3; later bands are offset by time12tow *
-                        // day_count.
+                        // uses fixed rows 2 and 3; band k starts at row 2 + k * (day_count + 4),
+                        // the day_count + 4 rows that a band takes.
                         if (time12 == 0)
                         {
                             if (time12tow == 0)
@@ -702,22 +702,21 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             else
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * day_count + 6).ToString(), "G" + (time12tow * day_count + 6).ToString()).MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * day_count + 6).ToString(), "G" + (time12tow * day_count + 6).ToString()).RowHeight = 55;
-                                ET.Write(time12tow * day_count + 7, 2, "上午");
-                                ET.Write(time12tow * day_count + 7, 3, "上午");
-                                ET.Write(time12tow * day_count + 7, 4, "下午");
-                                ET.Write(time12tow * day_count + 7, 5, "下午");
-                                ET.Write(time12tow * day_count + 7, 6, "20:00");
-                                ET.Write(time12tow * day_count + 7, 7, "22:00");
+                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.Write(time12tow * (day_count + 4) + 3, 2, "上午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 3, "上午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 4, "下午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 5, "下午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 6, "20:00");
+                                ET.Write(time12tow * (day_count + 4) + 3, 7, "22:00");
 
                                 DBAccess.Acsql acs1 = new DBAccess.Acsql();
                                 DataTable wtable1 = new DataTable();
                                 wtable1 = acs1.Accconnect("select * from DEPARTMENTS where DEPTID = " + Org);
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
-                                // 2 + (k * day_count + 4) is the same row as the merged header, k
-                                // * day_count + 6.
-                                ET.Write(2 + (time12tow * day_count + 4), row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
+                                // 2 + k * (day_count + 4) is the same row as the merged header.
+                                ET.Write(2 + time12tow * (day_count + 4), row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
                         }
 
@@ -746,20 +745,20 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             else
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * day_count + 6).ToString(), "N" + (time12tow * day_count + 6).ToString()).MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * day_count + 6).ToString(), "N" + (time12tow * day_count + 6).ToString()).RowHeight = 55;
-                                ET.Write(time12tow * day_count + 7, 9, "上午");
-                                ET.Write(time12tow * day_count + 7, 10, "上午");
-                                ET.Write(time12tow * day_count + 7, 11, "下午");
-                                ET.Write(time12tow * day_count + 7, 12, "下午");
-                                ET.Write(time12tow * day_count + 7, 13, "20:00");
-                                ET.Write(time12tow * day_count + 7, 14, "22:00");
+                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.Write(time12tow * (day_count + 4) + 3, 9, "上午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 10, "上午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 11, "下午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 12, "下午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 13, "20:00");
+                                ET.Write(time12tow * (day_count + 4) + 3, 14, "22:00");
 
                                 DBAccess.Acsql acs1 = new DBAccess.Acsql();
                                 DataTable wtable1 = new DataTable();
                                 wtable1 = acs1.Accconnect("select * from DEPARTMENTS where DEPTID = " + Org);
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
-                                ET.Write(2 + (time12tow * day_count + 4), row2 + 7, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
+                                ET.Write(2 + time12tow * (day_count + 4), row2 + 7, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
                         }
                         #endregion
@@ -773,8 +772,8 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                         {
                             // Data starts two rows below the band header. For example, with
                             // day_count 30 and band 1, the first data row is 4 + 34 = 38.
-                            date_row = 4 + (time12tow * day_count + 4);
-                            row_num = 4 + (time12tow * day_count + 4);
+                            date_row = 4 + time12tow * (day_count + 4);
+                            row_num = 4 + time12tow * (day_count + 4);
                         }
 
                         for (int i = 0; i < day_count + 1; i++)
@@ -1197,20 +1196,20 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             else
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * day_count + 6).ToString(), "G" + (time12tow * day_count + 6).ToString()).MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * day_count + 6).ToString(), "G" + (time12tow * day_count + 6).ToString()).RowHeight = 55;
-                                ET.Write(time12tow * day_count + 7, 2, "上午");
-                                ET.Write(time12tow * day_count + 7, 3, "上午");
-                                ET.Write(time12tow * day_count + 7, 4, "下午");
-                                ET.Write(time12tow * day_count + 7, 5, "下午");
-                                ET.Write(time12tow * day_count + 7, 6, "20:00");
-                                ET.Write(time12tow * day_count + 7, 7, "22:00");
+                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.Write(time12tow * (day_count + 4) + 3, 2, "上午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 3, "上午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 4, "下午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 5, "下午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 6, "20:00");
+                                ET.Write(time12tow * (day_count + 4) + 3, 7, "22:00");
 
                                 DBAccess.MsSql acs1 = new DBAccess.MsSql();
                                 acs1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
                                 DataTable wtable1 = acs1.Dt;
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
-                                ET.Write(2 + (time12tow * day_count + 4), row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
+                                ET.Write(2 + time12tow * (day_count + 4), row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
                         }
 
@@ -1237,20 +1236,20 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             else
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * day_count + 6).ToString(), "N" + (time12tow * day_count + 6).ToString()).MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * day_count + 6).ToString(), "N" + (time12tow * day_count + 6).ToString()).RowHeight = 55;
-                                ET.Write(time12tow * day_count + 7, 9, "上午");
-                                ET.Write(time12tow * day_count + 7, 10, "上午");
-                                ET.Write(time12tow * day_count + 7, 11, "下午");
-                                ET.Write(time12tow * day_count + 7, 12, "下午");
-                                ET.Write(time12tow * day_count + 7, 13, "20:00");
-                                ET.Write(time12tow * day_count + 7, 14, "22:00");
+                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.Write(time12tow * (day_count + 4) + 3, 9, "上午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 10, "上午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 11, "下午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 12, "下午");
+                                ET.Write(time12tow * (day_count + 4) + 3, 13, "20:00");
+                                ET.Write(time12tow * (day_count + 4) + 3, 14, "22:00");
 
                                 DBAccess.MsSql acs1 = new DBAccess.MsSql();
                                 acs1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
                                 DataTable wtable1 = acs1.Dt;
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
-                                ET.Write(2 + (time12tow * day_count + 4), row2 + 7, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
+                                ET.Write(2 + time12tow * (day_count + 4), row2 + 7, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
                         }
                         #endregion
@@ -1262,8 +1261,8 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                         }
                         else
                         {
-                            date_row = 4 + (time12tow * day_count + 4);
-                            row_num = 4 + (time12tow * day_count + 4);
+                            date_row = 4 + time12tow * (day_count + 4);
+                            row_num = 4 + time12tow * (day_count + 4);
                         }
 
                         for (int i = 0; i < day_count + 1; i++)
