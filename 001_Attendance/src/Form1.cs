@@ -111,7 +111,7 @@ namespace Attendance
             base.Controls.Add(this.dataGridView1);
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x3d8, 0x30c);
+            base.ClientSize = new Size(0x3d8, 0x20c);
             base.Name = "Form1";
             base.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "出勤報表";
@@ -127,7 +127,7 @@ namespace Attendance
             Label label = new Label();
             label.Text = caption;
             label.Location = new Point(12 + col * 240, 15 + row * 28);
-            label.Size = new Size(70, 12);
+            label.AutoSize = true;
             control.Name = name;
             control.Location = new Point(84 + col * 240, 12 + row * 28);
             control.Size = new Size(width, 22);
