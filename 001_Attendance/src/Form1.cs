@@ -124,10 +124,6 @@ namespace Attendance
         /// </summary>
         private void Place(Control control, string name, int col, int row, int width, string caption)
         {
-            Label label = new Label();
-            label.Text = caption;
-            label.Location = new Point(12 + col * 240, 15 + row * 28);
-            label.AutoSize = true;
             control.Name = name;
             control.Location = new Point(84 + col * 240, 12 + row * 28);
             control.Size = new Size(width, 22);
@@ -138,6 +134,10 @@ namespace Attendance
             }
             else
             {
+                Label label = new Label();
+                label.Text = caption;
+                label.Location = new Point(12 + col * 240, 15 + row * 28);
+                label.AutoSize = true;
                 base.Controls.Add(label);
             }
             base.Controls.Add(control);
