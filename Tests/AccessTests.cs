@@ -69,6 +69,14 @@ namespace Tests
         }
 
         [Fact]
+        public void ExportFileTep2WritesADaysTwoPairsInTimeOrder()
+        {
+            db.PunchTwoPairs();
+            Assert.Equal(1, ExcelPaper.ExportFile(ExcelPaper.TemplateFile.tep2, "1", "1", TestDb.Start, TestDb.Stop, Sheets.Template, db.Dir));
+            Sheets.AssertTwoPairs(db.Dir);
+        }
+
+        [Fact]
         public void ExportFileReturnsMinusOneOnABadStartTime()
         {
             Assert.Equal(-1, ExcelPaper.ExportFile(ExcelPaper.TemplateFile.tep1, "1", "", "2020-01-06", TestDb.Stop, Sheets.Template, db.Dir));

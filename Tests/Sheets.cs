@@ -91,6 +91,12 @@ namespace Tests
             }
         }
 
+        /// <summary>tep2's cell for employee 1 on 2020-01-07 after TestDb.PunchTwoPairs: each pair on a line.</summary>
+        public static void AssertTwoPairs(string dir)
+        {
+            Assert.Equal("08:00-12:00" + NL + "13:00-17:00" + NL, Cell(Open(Path.Combine(dir, TestDb.Names[0] + "出缺勤紀錄.xlsx")), 3, 2));
+        }
+
         /// <summary>tep1's slots, also tep4's: I in two cells, O in two, then i, then o.</summary>
         private static void AssertPunches(ISheet s, int u, int row, int col)
         {

@@ -85,6 +85,14 @@ namespace Tests
         }
 
         [Fact]
+        public void MsExportFileTep2WritesADaysTwoPairsInTimeOrder()
+        {
+            db.PunchTwoPairs();
+            Assert.Equal(1, ExcelPaper.MsExportFile(ExcelPaper.TemplateFile.tep2, "1", "1", TestDb.Start, TestDb.Stop, Sheets.Template, db.Dir));
+            Sheets.AssertTwoPairs(db.Dir);
+        }
+
+        [Fact]
         public void AFailingQueryReachesTheCallerAsSqlException()
         {
             TestDb.Run(db.Attendance, "drop table DEPARTMENTS");

@@ -51,6 +51,15 @@ namespace Tests
             return this;
         }
 
+        /// <summary>Gives employee 1 two I/O pairs on 2020-01-07, the day nobody punches.</summary>
+        public void PunchTwoPairs()
+        {
+            Punch(1, "2020-01-07 08:00:00", "I");
+            Punch(1, "2020-01-07 12:00:00", "O");
+            Punch(1, "2020-01-07 13:00:00", "I");
+            Punch(1, "2020-01-07 17:00:00", "O");
+        }
+
         private void Punch(int user, string time, string type)
         {
             Run(Attendance, "insert into CHECKINOUT (USERID, CHECKTIME, CHECKTYPE, VERIFYCODE, SENSORID) values (@p0, @p1, @p2, 1, '101')", user, time, type);

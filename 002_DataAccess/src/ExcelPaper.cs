@@ -518,7 +518,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                                            + "#    and CHECKINOUT.CHECKTIME <= #" + endtime
                                            + "# ) as b where USERID = " + dr["USERID"].ToString()
                                            + " and CHECKTIME >= #" + CustomExtension.ToDateTime(newdate).Substring(0, 15)
-                                           + "#and CHECKTIME <= #" + CustomExtension.ToDateTime(newdate).Substring(0, 10) + " 23:59:59#  order by CHECKTYPE");
+                                           + "#and CHECKTIME <= #" + CustomExtension.ToDateTime(newdate).Substring(0, 10) + " 23:59:59#  order by CHECKTIME");
                             ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Week(newdate.DayOfWeek.ToString()));
                             date_row++;
                             // When the day has no rows the cell is left blank, but row still
@@ -533,7 +533,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                                         // An in-punch ends with "-" and an out-punch ends with a
                                         // line break. For example, I 08:00 and O 17:00 give
                                         // "08:00-17:00" followed by a new line. The query orders
-                                        // by CHECKTYPE, not by time.
+                                        // by CHECKTIME, so each in-punch meets its own out-punch.
                                         str += CustomExtension.ToDateTime(DateTime.Parse(dr1["CHECKTIME"].ToString())).Split(' ')[1].Substring(0, 5) + "-";
                                     }
                                     if (dr1["CHECKTYPE"].ToString() == "O")
@@ -1030,7 +1030,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                             + "')    and CHECKINOUT.CHECKTIME <= CONVERT(DateTime,'" + endtime
                                             + "') ) as b where USERID = " + dr["USERID"].ToString()
                                             + " and CHECKTIME >= CONVERT(DateTime,'" + CustomExtension.ToDateTime(newdate).Substring(0, 15)
-                                            + "')and CHECKTIME <= CONVERT(DateTime,'" + CustomExtension.ToDateTime(newdate).Substring(0, 10) + " 23:59:59')  order by CHECKTYPE");
+                                            + "')and CHECKTIME <= CONVERT(DateTime,'" + CustomExtension.ToDateTime(newdate).Substring(0, 10) + " 23:59:59')  order by CHECKTIME");
 
                             DataTable wtable = new DataTable();
                             wtable = acs1.Dt;
