@@ -377,12 +377,14 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                 // starttime must look like "yyyy/MM/dd HH:mm:ss": a date split on '/' as year,
                 // month, day, then a space, then a time split on ':'. Any other shape throws and
                 // the method returns -1.
+                // Only its date is kept: the days are counted and read from midnight, and the
+                // start's time of day bounds the period in each query's outer filter.
                 DateTime StartTime_dt = new DateTime(CustomExtension.ToInt32(StartTime_st.Split(' ')[0].Split('/')[0]),
                                                       CustomExtension.ToInt32(StartTime_st.Split(' ')[0].Split('/')[1]),
                                                       CustomExtension.ToInt32(StartTime_st.Split(' ')[0].Split('/')[2]),
                                                       CustomExtension.ToInt32(StartTime_st.Split(' ')[1].Split(':')[0]),
                                                       CustomExtension.ToInt32(StartTime_st.Split(' ')[1].Split(':')[1]),
-                                                      CustomExtension.ToInt32(StartTime_st.Split(' ')[1].Split(':')[2]), 0);
+                                                      CustomExtension.ToInt32(StartTime_st.Split(' ')[1].Split(':')[2]), 0).Date;
 
                 string EndTime_st = endtime;
                 DateTime EndTime_dt = new DateTime(CustomExtension.ToInt32(EndTime_st.Split(' ')[0].Split('/')[0]),
@@ -907,7 +909,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                                                       CustomExtension.ToInt32(StartTime_st.Split(' ')[0].Split('/')[2]),
                                                       CustomExtension.ToInt32(StartTime_st.Split(' ')[1].Split(':')[0]),
                                                       CustomExtension.ToInt32(StartTime_st.Split(' ')[1].Split(':')[1]),
-                                                      CustomExtension.ToInt32(StartTime_st.Split(' ')[1].Split(':')[2]), 0);
+                                                      CustomExtension.ToInt32(StartTime_st.Split(' ')[1].Split(':')[2]), 0).Date;
 
                 string EndTime_st = endtime;
                 DateTime EndTime_dt = new DateTime(CustomExtension.ToInt32(EndTime_st.Split(' ')[0].Split('/')[0]),
