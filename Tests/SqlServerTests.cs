@@ -30,7 +30,7 @@ namespace Tests
             start.RedirectStandardOutput = true;
             server = Process.Start(start);
             Assert.StartsWith("listening", server.StandardOutput.ReadLine());
-            DBAccess.DBAccess.UsringDataBase = Connection.DataBaseSelect.MsSqlDb;
+            DBAccess.DBAccess.UsingDataBase = Connection.DataBaseSelect.MsSqlDb;
             DBAccess.DBAccess.MsServerName = "127.0.0.1," + port;
             DBAccess.DBAccess.MsDataBase = "att2000";
             DBAccess.DBAccess.MsUser = "sa";

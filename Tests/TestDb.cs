@@ -45,7 +45,7 @@ namespace Tests
         /// <summary>Points DBAccess at these databases through the Access branch.</summary>
         public TestDb UseAccess()
         {
-            DBAccess.DBAccess.UsringDataBase = Connection.DataBaseSelect.AccessDB;
+            DBAccess.DBAccess.UsingDataBase = Connection.DataBaseSelect.AccessDB;
             DBAccess.DBAccess.AcPath = Attendance;
             DBAccess.DBAccess.SettingsConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Settings;
             return this;

@@ -182,7 +182,7 @@ namespace Attendance
             s.ExcelFileName = this.textBox7.Text;
             s.SavaPath = this.textBox8.Text;
             s.Save();
-            DBAccess.DBAccess.UsringDataBase = (DataBaseSelect)Enum.Parse(typeof(DataBaseSelect), s.UsingDataBase);
+            DBAccess.DBAccess.UsingDataBase = (DataBaseSelect)Enum.Parse(typeof(DataBaseSelect), s.UsingDataBase);
             DBAccess.DBAccess.AcPath = s.AcPath;
             DBAccess.DBAccess.AcPw = s.AcPw;
             DBAccess.DBAccess.MsServerName = s.MsServerName;
@@ -265,7 +265,7 @@ namespace Attendance
             string start = this.dateTimePicker1.Value.ToDateTime();
             string stop = this.dateTimePicker2.Value.ToDateTime();
             int num;
-            if (DBAccess.DBAccess.UsringDataBase == DataBaseSelect.MsSqlDb)
+            if (DBAccess.DBAccess.UsingDataBase == DataBaseSelect.MsSqlDb)
                 num = ExcelPaper.MsExportFile(tf, dep, user, start, stop, this.textBox7.Text, this.textBox8.Text);
             else
                 num = ExcelPaper.ExportFile(tf, dep, user, start, stop, this.textBox7.Text, this.textBox8.Text);

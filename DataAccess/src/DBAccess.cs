@@ -8,7 +8,7 @@ namespace DBAccess
     /// </summary>
     public static class DBAccess
     {
-        public static DataBaseSelect UsringDataBase = DataBaseSelect.AccessDB;
+        public static DataBaseSelect UsingDataBase = DataBaseSelect.AccessDB;
 
         public static string AcPath = "";
         public static string AcPw = "";

@@ -11,7 +11,7 @@ namespace DataAccess
 {
     /// <summary>
     /// Static helpers that read the time-clock tables and fill Excel templates. The database branch
-    /// is picked from DBAccess.DBAccess.UsringDataBase on each call.
+    /// is picked from DBAccess.DBAccess.UsingDataBase on each call.
     /// </summary>
     public class ExcelPaper
     {
@@ -37,7 +37,7 @@ namespace DataAccess
             // The MySqlDB and OracleDB branches leave this empty table in place, and it then goes
             // through the same DtIsNull check as a query result.
             DataTable dt = new DataTable();
-            switch (DBAccess.DBAccess.UsringDataBase)
+            switch (DBAccess.DBAccess.UsingDataBase)
             {
                 case DataBaseSelect.AccessDB:
                     DBAccess.Acsql acs = new DBAccess.Acsql();
@@ -69,7 +69,7 @@ namespace DataAccess
             // Same pattern as Gedrp: the Access and SQL Server branches run the same column list,
             // and the other branches fall through with an empty table.
             DataTable dt = new DataTable();
-            switch (DBAccess.DBAccess.UsringDataBase)
+            switch (DBAccess.DBAccess.UsingDataBase)
             {
                 case DataBaseSelect.AccessDB:
                     DBAccess.Acsql acs = new DBAccess.Acsql();
@@ -110,7 +110,7 @@ namespace DataAccess
             // literal it is placed in.
             starttime = SqlDate(starttime);
             endtime = SqlDate(endtime);
-            switch (DBAccess.DBAccess.UsringDataBase)
+            switch (DBAccess.DBAccess.UsingDataBase)
             {
                 case DataBaseSelect.AccessDB:
                     DBAccess.Acsql acs = new DBAccess.Acsql();
@@ -182,7 +182,7 @@ where DEPARTMENTS.DEPTID = " + dep + (User == "" ? " " : " and CHECKINOUT.USERID
             User = SqlNumber(User);
             starttime = SqlDate(starttime);
             endtime = SqlDate(endtime);
-            switch (DBAccess.DBAccess.UsringDataBase)
+            switch (DBAccess.DBAccess.UsingDataBase)
             {
                 case DataBaseSelect.AccessDB:
                     DBAccess.Acsql acs = new DBAccess.Acsql();
@@ -277,7 +277,7 @@ where DEPARTMENTS.DEPTID = " + dep + (User == "" ? " " : " and CHECKINOUT.USERID
             DataTable temptable = new DataTable();
             starttime = SqlDate(starttime);
             endtime = SqlDate(endtime);
-            switch (DBAccess.DBAccess.UsringDataBase)
+            switch (DBAccess.DBAccess.UsingDataBase)
             {
                 case DataBaseSelect.AccessDB:
                     DBAccess.Acsql acs = new DBAccess.Acsql();
