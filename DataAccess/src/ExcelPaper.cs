@@ -583,9 +583,9 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                         int row_num = 3, date_row = 3;
 
                         //合併儲存格
-                        ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "K1").MergeCells = true;
-                        ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "K1").ColumnWidth = 14;
-                        ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "K1").RowHeight = 50;
+                        ET.ws.get_Range("A1", "K1").MergeCells = true;
+                        ET.ws.get_Range("A1", "K1").ColumnWidth = 14;
+                        ET.ws.get_Range("A1", "K1").RowHeight = 50;
                         ET.Write(1, 1, starttime.Substring(0, 10) + " - " + endtime.Substring(0, 10) + @"     出勤表");
 
                         DBAccess.Acsql acs1 = new DBAccess.Acsql();
@@ -680,14 +680,14 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             if (time12tow == 0)
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "N1").MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "N1").ColumnWidth = 10;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "N1").RowHeight = 50;
+                                ET.ws.get_Range("A1", "N1").MergeCells = true;
+                                ET.ws.get_Range("A1", "N1").ColumnWidth = 10;
+                                ET.ws.get_Range("A1", "N1").RowHeight = 50;
                                 ET.Write(1, 1, starttime.Substring(0, 10) + " - " + endtime.Substring(0, 10) + @"     出勤表");
 
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A2", "G2").MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A2", "G2").RowHeight = 55;
+                                ET.ws.get_Range("A2", "G2").MergeCells = true;
+                                ET.ws.get_Range("A2", "G2").RowHeight = 55;
                                 ET.Write(3, 2, "上午");
                                 ET.Write(3, 3, "上午");
                                 ET.Write(3, 4, "下午");
@@ -704,8 +704,8 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             else
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.ws.get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ET.ws.get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
                                 ET.Write(time12tow * (day_count + 4) + 3, 2, "上午");
                                 ET.Write(time12tow * (day_count + 4) + 3, 3, "上午");
                                 ET.Write(time12tow * (day_count + 4) + 3, 4, "下午");
@@ -729,8 +729,8 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             if (time12tow == 0)
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H2", "N2").MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H2", "N2").RowHeight = 55;
+                                ET.ws.get_Range("H2", "N2").MergeCells = true;
+                                ET.ws.get_Range("H2", "N2").RowHeight = 55;
                                 ET.Write(3, 9, "上午");
                                 ET.Write(3, 10, "上午");
                                 ET.Write(3, 11, "下午");
@@ -747,8 +747,8 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             else
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.ws.get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ET.ws.get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
                                 ET.Write(time12tow * (day_count + 4) + 3, 9, "上午");
                                 ET.Write(time12tow * (day_count + 4) + 3, 10, "上午");
                                 ET.Write(time12tow * (day_count + 4) + 3, 11, "下午");
@@ -1087,9 +1087,9 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                         int row_num = 3, date_row = 3;
 
                         //合併儲存格
-                        ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "K1").MergeCells = true;
-                        ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "K1").ColumnWidth = 14;
-                        ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "K1").RowHeight = 50;
+                        ET.ws.get_Range("A1", "K1").MergeCells = true;
+                        ET.ws.get_Range("A1", "K1").ColumnWidth = 14;
+                        ET.ws.get_Range("A1", "K1").RowHeight = 50;
                         ET.Write(1, 1, starttime.Substring(0, 10) + " - " + endtime.Substring(0, 10) + @"     出勤表");
 
                         DBAccess.MsSql acs1 = new DBAccess.MsSql();
@@ -1175,14 +1175,14 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             if (time12tow == 0)
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "N1").MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "N1").ColumnWidth = 10;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A1", "N1").RowHeight = 50;
+                                ET.ws.get_Range("A1", "N1").MergeCells = true;
+                                ET.ws.get_Range("A1", "N1").ColumnWidth = 10;
+                                ET.ws.get_Range("A1", "N1").RowHeight = 50;
                                 ET.Write(1, 1, starttime.Substring(0, 10) + " - " + endtime.Substring(0, 10) + @"     出勤表");
 
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A2", "G2").MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A2", "G2").RowHeight = 55;
+                                ET.ws.get_Range("A2", "G2").MergeCells = true;
+                                ET.ws.get_Range("A2", "G2").RowHeight = 55;
                                 ET.Write(3, 2, "上午");
                                 ET.Write(3, 3, "上午");
                                 ET.Write(3, 4, "下午");
@@ -1198,8 +1198,8 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             else
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.ws.get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ET.ws.get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
                                 ET.Write(time12tow * (day_count + 4) + 3, 2, "上午");
                                 ET.Write(time12tow * (day_count + 4) + 3, 3, "上午");
                                 ET.Write(time12tow * (day_count + 4) + 3, 4, "下午");
@@ -1220,8 +1220,8 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             if (time12tow == 0)
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H2", "N2").MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H2", "N2").RowHeight = 55;
+                                ET.ws.get_Range("H2", "N2").MergeCells = true;
+                                ET.ws.get_Range("H2", "N2").RowHeight = 55;
                                 ET.Write(3, 9, "上午");
                                 ET.Write(3, 10, "上午");
                                 ET.Write(3, 11, "下午");
@@ -1238,8 +1238,8 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             else
                             {
                                 //合併儲存格
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
-                                ((Microsoft.Office.Interop.Excel._Worksheet)ET.ws).get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.ws.get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ET.ws.get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
                                 ET.Write(time12tow * (day_count + 4) + 3, 9, "上午");
                                 ET.Write(time12tow * (day_count + 4) + 3, 10, "上午");
                                 ET.Write(time12tow * (day_count + 4) + 3, 11, "下午");

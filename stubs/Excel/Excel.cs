@@ -71,13 +71,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public interface _Worksheet
-    {
-        Range Cells { get; }
-        Range get_Range(object Cell1, object Cell2);
-    }
-
-    public class Worksheet : _Worksheet
+    public class Worksheet
     {
         private readonly ISheet sheet;
 
