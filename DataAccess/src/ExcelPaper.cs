@@ -101,7 +101,6 @@ namespace DataAccess
         public static DataTable GetCheckInOut(string dep, string User, string starttime, string endtime)
         {
             DataTable dt = new DataTable();
-            DataTable temptable = new DataTable();
             // SqlNumber turns a non-numeric id into "0" and passes an empty value through
             // unchanged. That keeps the User == "" test below able to drop the employee filter.
             dep = SqlNumber(dep);
@@ -177,7 +176,6 @@ where DEPARTMENTS.DEPTID = " + dep + (User == "" ? " " : " and CHECKINOUT.USERID
             // Like GetCheckInOut, but the column list comes from the CusSort table when it has
             // rows, and falls back to select * when it does not.
             DataTable dt = new DataTable();
-            DataTable temptable = new DataTable();
             dep = SqlNumber(dep);
             User = SqlNumber(User);
             starttime = SqlDate(starttime);
@@ -274,7 +272,6 @@ where DEPARTMENTS.DEPTID = " + dep + (User == "" ? " " : " and CHECKINOUT.USERID
             // Same CusSort-driven column list as GetCheckInOutSort, but with no department or
             // employee filter: every punch in the inclusive period is returned.
             DataTable dt = new DataTable();
-            DataTable temptable = new DataTable();
             starttime = SqlDate(starttime);
             endtime = SqlDate(endtime);
             switch (DBAccess.DBAccess.UsingDataBase)
@@ -432,7 +429,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                         ET.SaveAsName = dr["Name"].ToString() + "出缺勤紀錄";
                         // Dates go down column A from row 4. Punches for the same day go on the
                         // same row, starting at column 2.
-                        int Row_num = 0, row = 4, col = 2, date_row = 4;
+                        int row = 4, col = 2, date_row = 4;
 
                         //寫入蹦頭
                         ET.Write(1, 1, starttime.Substring(0, 10) + " - " + endtime.Substring(0, 10) + "   " + dr["Name"].ToString() + "   出勤表");
@@ -486,7 +483,6 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             // row advances once per date, even when the day has no punches, so it
                             // stays aligned with date_row.
                             row++;
-                            Row_num++;
                         }
                         ET.GetExcelFile();
                         ET.Save();
@@ -505,7 +501,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                         ET.SaveAsName = dr["Name"].ToString() + "出缺勤紀錄";
                         // The layout starts one row higher than tep1: dates and the single punch
                         // column begin at row 2.
-                        int Row_num = 0, row = 2, col = 2, date_row = 2;
+                        int row = 2, col = 2, date_row = 2;
 
                         //寫入蹦頭
                         ET.Write(1, 1, starttime.Substring(0, 10) + " - " + endtime.Substring(0, 10) + "   " + dr["Name"].ToString() + "   出勤表");
@@ -553,7 +549,6 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                                 }
                                 ET.Write(row, col, str);
                                 row++;
-                                Row_num++;
                             }
                             else
                             { row++; }
@@ -569,14 +564,13 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                 {
                     // One shared workbook. row2 is the employee's column, starting at B (2), and
                     // moves right by one per employee.
-                    int row = 2, row2 = 2;
+                    int row2 = 2;
                     ExcelTools ET = new ExcelTools(FilePath);
                     ET.SavePath = SavePath;
                     ET.SaveAsName = "出勤表";
 
                     foreach (DataRow dr in rtable.Rows)
                     {
-                        int Row_num = 0;
                         // Data rows restart at row 3 for each employee, so every column lines up
                         // with the dates in column A. Column A is rewritten with the same dates
                         // for each employee.
@@ -640,14 +634,12 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                                 // followed by a new line.
                                 ET.Write(row_num, row2, str.Replace("_", Environment.NewLine).Replace("|", "-"));
                                 row_num++;
-                                Row_num++;
                             }
                             else
                             { row_num++; }
                         }
                         // These counters change after the loop, but row_num and date_row are reset
                         // at the top of the next iteration, so only row2 carries over.
-                        row++; 
                         row_num++; 
                         date_row++;
                         row2++;
@@ -795,7 +787,6 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                                 ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                                 if (CustomExtension.DtIsNull(wtable2))
                                 {
-                                    string str = "";
                                     foreach (DataRow dr1 in wtable2.Rows)
                                     {
                                         // Here row is used as a column index (2). The slots match
@@ -827,7 +818,6 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                                 ET.Write(date_row, 8, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                                 if (CustomExtension.DtIsNull(wtable2))
                                 {
-                                    string str = "";
                                     foreach (DataRow dr1 in wtable2.Rows)
                                     {
                                         if (dr1["CHECKTYPE"].ToString() == "I")
@@ -953,7 +943,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                         ExcelTools ET = new ExcelTools(FilePath);
                         ET.SavePath = SavePath;
                         ET.SaveAsName = dr["Name"].ToString() + "出缺勤紀錄";
-                        int Row_num = 0, row = 4, col = 2, date_row = 4;
+                        int row = 4, col = 2, date_row = 4;
 
                         //寫入蹦頭
                         ET.Write(1, 1, starttime.Substring(0, 10) + " - " + endtime.Substring(0, 10) + "   " + dr["Name"].ToString() + "   出勤表");
@@ -1001,7 +991,6 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
 
                             }
                             row++;
-                            Row_num++;
                         }
                         ET.GetExcelFile();
                         ET.Save();
@@ -1018,7 +1007,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                         ExcelTools ET = new ExcelTools(FilePath);
                         ET.SavePath = SavePath;
                         ET.SaveAsName = dr["Name"].ToString() + "出缺勤紀錄";
-                        int Row_num = 0, row = 2, col = 2, date_row = 2;
+                        int row = 2, col = 2, date_row = 2;
 
                         //寫入蹦頭
                         ET.Write(1, 1, starttime.Substring(0, 10) + " - " + endtime.Substring(0, 10) + "   " + dr["Name"].ToString() + "   出勤表");
@@ -1062,7 +1051,6 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                 }
                                 ET.Write(row, col, str);
                                 row++;
-                                Row_num++;
                             }
                             else
                             { row++; }
@@ -1076,14 +1064,13 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                 #region 群組
                 else if (tf == TemplateFile.tep3)
                 {
-                    int row = 2, row2 = 2;
+                    int row2 = 2;
                     ExcelTools ET = new ExcelTools(FilePath);
                     ET.SavePath = SavePath;
                     ET.SaveAsName = "出勤表";
 
                     foreach (DataRow dr in rtable.Rows)
                     {
-                        int Row_num = 0;
                         int row_num = 3, date_row = 3;
 
                         //合併儲存格
@@ -1139,12 +1126,10 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                 }
                                 ET.Write(row_num, row2, str.Replace("_", Environment.NewLine).Replace("|", "-"));
                                 row_num++;
-                                Row_num++;
                             }
                             else
                             { row_num++; }
                         }
-                        row++;
                         row_num++;
                         date_row++;
                         row2++;
@@ -1285,7 +1270,6 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                 ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                                 if (CustomExtension.DtIsNull(wtable2))
                                 {
-                                    string str = "";
                                     foreach (DataRow dr1 in wtable2.Rows)
                                     {
                                         if (dr1["CHECKTYPE"].ToString() == "I")
@@ -1314,7 +1298,6 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                 ET.Write(date_row, 8, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                                 if (CustomExtension.DtIsNull(wtable2))
                                 {
-                                    string str = "";
                                     foreach (DataRow dr1 in wtable2.Rows)
                                     {
                                         if (dr1["CHECKTYPE"].ToString() == "I")
