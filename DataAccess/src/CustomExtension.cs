@@ -9,7 +9,7 @@ namespace DataAccess
         /// <summary>
         /// true when the table holds rows
         /// </summary>
-        public static bool DtIsNull(this DataTable dt)
+        public static bool DtHasRows(this DataTable dt)
         {
             return dt != null && dt.Rows.Count > 0;
         }

@@ -35,7 +35,7 @@ namespace DataAccess
         public static DataTable Gedrp()
         {
             // The MySqlDB and OracleDB branches leave this empty table in place, and it then goes
-            // through the same DtIsNull check as a query result.
+            // through the same DtHasRows check as a query result.
             DataTable dt = new DataTable();
             switch (DBAccess.DBAccess.UsingDataBase)
             {
@@ -52,9 +52,9 @@ namespace DataAccess
                 case DataBaseSelect.OracleDB:
                     break;                
             }
-            // The table is returned only when CustomExtension.DtIsNull accepts it; otherwise the
+            // The table is returned only when CustomExtension.DtHasRows accepts it; otherwise the
             // caller gets null and must check for it.
-            if (CustomExtension.DtIsNull(dt))
+            if (CustomExtension.DtHasRows(dt))
                 return dt;
             else
                 return null;
@@ -84,7 +84,7 @@ namespace DataAccess
                 case DataBaseSelect.OracleDB:
                     break;
             }
-            if (CustomExtension.DtIsNull(dt))
+            if (CustomExtension.DtHasRows(dt))
                 return dt;
             else
                 return null;
@@ -157,7 +157,7 @@ where DEPARTMENTS.DEPTID = " + dep + (User == "" ? " " : " and CHECKINOUT.USERID
                 case DataBaseSelect.OracleDB:
                     break;
             }
-            if (CustomExtension.DtIsNull(dt))
+            if (CustomExtension.DtHasRows(dt))
                 return dt;
             else
                 return null;
@@ -189,7 +189,7 @@ where DEPARTMENTS.DEPTID = " + dep + (User == "" ? " " : " and CHECKINOUT.USERID
                     // database, and ordered by id so the output columns follow that order.
                     DataTable tmptable = scs.Accconnect("select * from CusSort order by id");
                     string select = "";
-                    if (CustomExtension.DtIsNull(tmptable))
+                    if (CustomExtension.DtHasRows(tmptable))
                     {
                         for (int i = 0; i < tmptable.Rows.Count; i++)
                         {
@@ -223,7 +223,7 @@ where DEPARTMENTS.DEPTID = " + dep + (User == "" ? " " : " and CHECKINOUT.USERID
                     DBAccess.Scsql scsq = new Scsql();
                     string str = "";
                     DataTable data = scsq.Accconnect("select * from CusSort order by id");
-                    if (CustomExtension.DtIsNull(data))
+                    if (CustomExtension.DtHasRows(data))
                     {
                         for (int i = 0; i < data.Rows.Count; i++)
                         {
@@ -255,7 +255,7 @@ where DEPARTMENTS.DEPTID = " + dep + (User == "" ? " " : " and CHECKINOUT.USERID
                 case DataBaseSelect.OracleDB:
                     break;
             }
-            if (CustomExtension.DtIsNull(dt))
+            if (CustomExtension.DtHasRows(dt))
                 return dt;
             else
                 return null;
@@ -281,7 +281,7 @@ where DEPARTMENTS.DEPTID = " + dep + (User == "" ? " " : " and CHECKINOUT.USERID
                     DBAccess.Scsql scs = new Scsql();
                     DataTable tmptable = scs.Accconnect("select * from CusSort order by id");
                     string select = "";
-                    if (CustomExtension.DtIsNull(tmptable))
+                    if (CustomExtension.DtHasRows(tmptable))
                     {
                         for (int i = 0; i < tmptable.Rows.Count; i++)
                         {
@@ -306,7 +306,7 @@ where CHECKINOUT.CHECKTIME >= #" + starttime + "#  and CHECKINOUT.CHECKTIME <= #
                     DBAccess.Scsql scsq = new Scsql();
                     string str = "";
                     DataTable data = scsq.Accconnect("select * from CusSort order by id");
-                    if (CustomExtension.DtIsNull(data))
+                    if (CustomExtension.DtHasRows(data))
                     {
                         for (int i = 0; i < data.Rows.Count; i++)
                         {
@@ -339,7 +339,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                 case DataBaseSelect.OracleDB:
                     break;
             }
-            if (CustomExtension.DtIsNull(dt))
+            if (CustomExtension.DtHasRows(dt))
                 return dt;
             else
                 return null;
@@ -521,7 +521,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             date_row++;
                             // When the day has no rows the cell is left blank, but row still
                             // advances so the next date stays on its own line.
-                            if (CustomExtension.DtIsNull(wtable))
+                            if (CustomExtension.DtHasRows(wtable))
                             {
                                 string str = "";
                                 foreach (DataRow dr1 in wtable.Rows)
@@ -607,7 +607,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                                          + "#and CHECKTIME <= #" + CustomExtension.ToDateTime(newdate).Substring(0, 10) + " 23:59:59#  order by CHECKTIME ");
                             ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                             date_row++;
-                            if (CustomExtension.DtIsNull(wtable2))
+                            if (CustomExtension.DtHasRows(wtable2))
                             {
                                 string str = "";
                                 foreach (DataRow dr1 in wtable2.Rows)
@@ -785,7 +785,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             if (time12 == 0)
                             {
                                 ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
-                                if (CustomExtension.DtIsNull(wtable2))
+                                if (CustomExtension.DtHasRows(wtable2))
                                 {
                                     foreach (DataRow dr1 in wtable2.Rows)
                                     {
@@ -816,7 +816,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             if (time12 == 1)
                             {
                                 ET.Write(date_row, 8, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
-                                if (CustomExtension.DtIsNull(wtable2))
+                                if (CustomExtension.DtHasRows(wtable2))
                                 {
                                     foreach (DataRow dr1 in wtable2.Rows)
                                     {
@@ -1027,7 +1027,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             wtable = acs1.Dt;
                             ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Week(newdate.DayOfWeek.ToString()));
                             date_row++;
-                            if (CustomExtension.DtIsNull(wtable))
+                            if (CustomExtension.DtHasRows(wtable))
                             {
                                 string str = "";
                                 foreach (DataRow dr1 in wtable.Rows)
@@ -1102,7 +1102,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
 
                             ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                             date_row++;
-                            if (CustomExtension.DtIsNull(wtable2))
+                            if (CustomExtension.DtHasRows(wtable2))
                             {
                                 string str = "";
                                 foreach (DataRow dr1 in wtable2.Rows)
@@ -1268,7 +1268,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             if (time12 == 0)
                             {
                                 ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
-                                if (CustomExtension.DtIsNull(wtable2))
+                                if (CustomExtension.DtHasRows(wtable2))
                                 {
                                     foreach (DataRow dr1 in wtable2.Rows)
                                     {
@@ -1296,7 +1296,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             if (time12 == 1)
                             {
                                 ET.Write(date_row, 8, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
-                                if (CustomExtension.DtIsNull(wtable2))
+                                if (CustomExtension.DtHasRows(wtable2))
                                 {
                                     foreach (DataRow dr1 in wtable2.Rows)
                                     {
