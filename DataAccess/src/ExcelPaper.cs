@@ -653,13 +653,13 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                 #region 群組日輪
                 else if (tf == TemplateFile.tep4)
                 {
-                    // Two employees share each band of rows. time12 picks the left half (columns A
-                    // to G) or the right half (columns H to N), and time12tow counts bands.
+                    // Two employees share each band of rows. side picks the left half (columns A
+                    // to G) or the right half (columns H to N), and band counts the bands.
                     int row = 2, row2 = 1;
                     ExcelTools ET = new ExcelTools(FilePath);
                     ET.SavePath = SavePath;
                     ET.SaveAsName = "出勤表";
-                    int time12 = 0, time12tow = 0, date_row = 3, row_num = 3;
+                    int side = 0, band = 0, date_row = 3, row_num = 3;
 
                     foreach (DataRow dr in rtable.Rows)
                     {
@@ -667,9 +667,9 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                         // The first employee of a band writes the band header on the left. Band 0
                         // uses fixed rows 2 and 3; band k starts at row 2 + k * (day_count + 4),
                         // the day_count + 4 rows that a band takes.
-                        if (time12 == 0)
+                        if (side == 0)
                         {
-                            if (time12tow == 0)
+                            if (band == 0)
                             {
                                 //合併儲存格
                                 ET.ws.get_Range("A1", "N1").MergeCells = true;
@@ -696,29 +696,29 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             else
                             {
                                 //合併儲存格
-                                ET.ws.get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
-                                ET.ws.get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
-                                ET.Write(time12tow * (day_count + 4) + 3, 2, "上午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 3, "上午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 4, "下午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 5, "下午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 6, "20:00");
-                                ET.Write(time12tow * (day_count + 4) + 3, 7, "22:00");
+                                ET.ws.get_Range("A" + (band * (day_count + 4) + 2).ToString(), "G" + (band * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ET.ws.get_Range("A" + (band * (day_count + 4) + 2).ToString(), "G" + (band * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.Write(band * (day_count + 4) + 3, 2, "上午");
+                                ET.Write(band * (day_count + 4) + 3, 3, "上午");
+                                ET.Write(band * (day_count + 4) + 3, 4, "下午");
+                                ET.Write(band * (day_count + 4) + 3, 5, "下午");
+                                ET.Write(band * (day_count + 4) + 3, 6, "20:00");
+                                ET.Write(band * (day_count + 4) + 3, 7, "22:00");
 
                                 DBAccess.Acsql acs1 = new DBAccess.Acsql();
                                 DataTable wtable1 = new DataTable();
                                 wtable1 = acs1.Accconnect("select * from DEPARTMENTS where DEPTID = " + Org);
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
                                 // 2 + k * (day_count + 4) is the same row as the merged header.
-                                ET.Write(2 + time12tow * (day_count + 4), row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
+                                ET.Write(2 + band * (day_count + 4), row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
                         }
 
                         // The second employee of the band mirrors the left layout seven columns to
                         // the right: the date goes in column 8 and the punches in columns 9 to 14.
-                        if (time12 == 1)
+                        if (side == 1)
                         {
-                            if (time12tow == 0)
+                            if (band == 0)
                             {
                                 //合併儲存格
                                 ET.ws.get_Range("H2", "N2").MergeCells = true;
@@ -739,25 +739,25 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             else
                             {
                                 //合併儲存格
-                                ET.ws.get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
-                                ET.ws.get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
-                                ET.Write(time12tow * (day_count + 4) + 3, 9, "上午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 10, "上午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 11, "下午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 12, "下午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 13, "20:00");
-                                ET.Write(time12tow * (day_count + 4) + 3, 14, "22:00");
+                                ET.ws.get_Range("H" + (band * (day_count + 4) + 2).ToString(), "N" + (band * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ET.ws.get_Range("H" + (band * (day_count + 4) + 2).ToString(), "N" + (band * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.Write(band * (day_count + 4) + 3, 9, "上午");
+                                ET.Write(band * (day_count + 4) + 3, 10, "上午");
+                                ET.Write(band * (day_count + 4) + 3, 11, "下午");
+                                ET.Write(band * (day_count + 4) + 3, 12, "下午");
+                                ET.Write(band * (day_count + 4) + 3, 13, "20:00");
+                                ET.Write(band * (day_count + 4) + 3, 14, "22:00");
 
                                 DBAccess.Acsql acs1 = new DBAccess.Acsql();
                                 DataTable wtable1 = new DataTable();
                                 wtable1 = acs1.Accconnect("select * from DEPARTMENTS where DEPTID = " + Org);
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
-                                ET.Write(2 + time12tow * (day_count + 4), row2 + 7, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
+                                ET.Write(2 + band * (day_count + 4), row2 + 7, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
                         }
                         #endregion
 
-                        if (time12tow == 0)
+                        if (band == 0)
                         {
                             date_row = 4;
                             row_num = 4;
@@ -766,8 +766,8 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                         {
                             // Data starts two rows below the band header. For example, with
                             // day_count 30 and band 1, the first data row is 4 + 34 = 38.
-                            date_row = 4 + time12tow * (day_count + 4);
-                            row_num = 4 + time12tow * (day_count + 4);
+                            date_row = 4 + band * (day_count + 4);
+                            row_num = 4 + band * (day_count + 4);
                         }
 
                         for (int i = 0; i < day_count + 1; i++)
@@ -782,7 +782,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                                          + " and CHECKTIME >= #" + CustomExtension.ToDateTime(newdate).Substring(0, 15)
                                          + "#and CHECKTIME <= #" + CustomExtension.ToDateTime(newdate).Substring(0, 10) + " 23:59:59#  order by CHECKTIME ");
 
-                            if (time12 == 0)
+                            if (side == 0)
                             {
                                 ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                                 if (CustomExtension.DtHasRows(wtable2))
@@ -813,7 +813,7 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                                     }
                                 }
                             }
-                            if (time12 == 1)
+                            if (side == 1)
                             {
                                 ET.Write(date_row, 8, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                                 if (CustomExtension.DtHasRows(wtable2))
@@ -846,16 +846,16 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                             date_row++;
                             row_num++;
                         }
-                        // After the right-hand employee, time12 is set to -1 so the increment
+                        // After the right-hand employee, side is set to -1 so the increment
                         // below returns it to 0, and the band count advances. After a left-hand
-                        // employee, time12 simply becomes 1.
-                        if (time12 != 0)
+                        // employee, side simply becomes 1.
+                        if (side != 0)
                         {
-                            time12 = -1;
-                            time12tow++;
+                            side = -1;
+                            band++;
                         }
                         
-                        time12++;
+                        side++;
                     }
                     ET.GetExcelFile();
                     ET.Save();
@@ -1149,15 +1149,15 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                     ExcelTools ET = new ExcelTools(FilePath);
                     ET.SavePath = SavePath;
                     ET.SaveAsName = "出勤表";
-                    int time12 = 0, time12tow = 0, date_row = 3, row_num = 3;
+                    int side = 0, band = 0, date_row = 3, row_num = 3;
 
                     foreach (DataRow dr in rtable.Rows)
                     {
                         #region 班表
 
-                        if (time12 == 0)
+                        if (side == 0)
                         {
-                            if (time12tow == 0)
+                            if (band == 0)
                             {
                                 //合併儲存格
                                 ET.ws.get_Range("A1", "N1").MergeCells = true;
@@ -1183,26 +1183,26 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             else
                             {
                                 //合併儲存格
-                                ET.ws.get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
-                                ET.ws.get_Range("A" + (time12tow * (day_count + 4) + 2).ToString(), "G" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
-                                ET.Write(time12tow * (day_count + 4) + 3, 2, "上午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 3, "上午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 4, "下午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 5, "下午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 6, "20:00");
-                                ET.Write(time12tow * (day_count + 4) + 3, 7, "22:00");
+                                ET.ws.get_Range("A" + (band * (day_count + 4) + 2).ToString(), "G" + (band * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ET.ws.get_Range("A" + (band * (day_count + 4) + 2).ToString(), "G" + (band * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.Write(band * (day_count + 4) + 3, 2, "上午");
+                                ET.Write(band * (day_count + 4) + 3, 3, "上午");
+                                ET.Write(band * (day_count + 4) + 3, 4, "下午");
+                                ET.Write(band * (day_count + 4) + 3, 5, "下午");
+                                ET.Write(band * (day_count + 4) + 3, 6, "20:00");
+                                ET.Write(band * (day_count + 4) + 3, 7, "22:00");
 
                                 DBAccess.MsSql acs1 = new DBAccess.MsSql();
                                 acs1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
                                 DataTable wtable1 = acs1.Dt;
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
-                                ET.Write(2 + time12tow * (day_count + 4), row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
+                                ET.Write(2 + band * (day_count + 4), row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
                         }
 
-                        if (time12 == 1)
+                        if (side == 1)
                         {
-                            if (time12tow == 0)
+                            if (band == 0)
                             {
                                 //合併儲存格
                                 ET.ws.get_Range("H2", "N2").MergeCells = true;
@@ -1223,33 +1223,33 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             else
                             {
                                 //合併儲存格
-                                ET.ws.get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).MergeCells = true;
-                                ET.ws.get_Range("H" + (time12tow * (day_count + 4) + 2).ToString(), "N" + (time12tow * (day_count + 4) + 2).ToString()).RowHeight = 55;
-                                ET.Write(time12tow * (day_count + 4) + 3, 9, "上午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 10, "上午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 11, "下午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 12, "下午");
-                                ET.Write(time12tow * (day_count + 4) + 3, 13, "20:00");
-                                ET.Write(time12tow * (day_count + 4) + 3, 14, "22:00");
+                                ET.ws.get_Range("H" + (band * (day_count + 4) + 2).ToString(), "N" + (band * (day_count + 4) + 2).ToString()).MergeCells = true;
+                                ET.ws.get_Range("H" + (band * (day_count + 4) + 2).ToString(), "N" + (band * (day_count + 4) + 2).ToString()).RowHeight = 55;
+                                ET.Write(band * (day_count + 4) + 3, 9, "上午");
+                                ET.Write(band * (day_count + 4) + 3, 10, "上午");
+                                ET.Write(band * (day_count + 4) + 3, 11, "下午");
+                                ET.Write(band * (day_count + 4) + 3, 12, "下午");
+                                ET.Write(band * (day_count + 4) + 3, 13, "20:00");
+                                ET.Write(band * (day_count + 4) + 3, 14, "22:00");
 
                                 DBAccess.MsSql acs1 = new DBAccess.MsSql();
                                 acs1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
                                 DataTable wtable1 = acs1.Dt;
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
-                                ET.Write(2 + time12tow * (day_count + 4), row2 + 7, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
+                                ET.Write(2 + band * (day_count + 4), row2 + 7, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
                         }
                         #endregion
 
-                        if (time12tow == 0)
+                        if (band == 0)
                         {
                             date_row = 4;
                             row_num = 4;
                         }
                         else
                         {
-                            date_row = 4 + time12tow * (day_count + 4);
-                            row_num = 4 + time12tow * (day_count + 4);
+                            date_row = 4 + band * (day_count + 4);
+                            row_num = 4 + band * (day_count + 4);
                         }
 
                         for (int i = 0; i < day_count + 1; i++)
@@ -1265,7 +1265,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             DataTable wtable2 = new DataTable();
                             wtable2 = acs2.Dt;
 
-                            if (time12 == 0)
+                            if (side == 0)
                             {
                                 ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                                 if (CustomExtension.DtHasRows(wtable2))
@@ -1293,7 +1293,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                     }
                                 }
                             }
-                            if (time12 == 1)
+                            if (side == 1)
                             {
                                 ET.Write(date_row, 8, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                                 if (CustomExtension.DtHasRows(wtable2))
@@ -1324,13 +1324,13 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             date_row++;
                             row_num++;
                         }
-                        if (time12 != 0)
+                        if (side != 0)
                         {
-                            time12 = -1;
-                            time12tow++;
+                            side = -1;
+                            band++;
                         }
 
-                        time12++;
+                        side++;
                     }
                     ET.GetExcelFile();
                     ET.Save();
