@@ -917,8 +917,8 @@ where CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime + "')    and CHECK
                 DataTable rtable = new DataTable();
                 // Same employee list as the Access version. With no punches in the period the
                 // count is 0 and no sheet is written.
-                DBAccess.MsSql acs = new DBAccess.MsSql();
-                acs.GetData(@"select 
+                DBAccess.MsSql ms = new DBAccess.MsSql();
+                ms.GetData(@"select 
 Name,USERID,USERNUM from  (select USERINFO.Name,
 USERINFO.Badgenumber as USERNUM, 
 CHECKINOUT.*  from CHECKINOUT  
@@ -928,7 +928,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                             "')    and CHECKINOUT.CHECKTIME <= CONVERT(DateTime,'" + endtime +
                             "') ) as b group by  Name,USERID,USERNUM ");
 
-                rtable = acs.Dt;
+                rtable = ms.Dt;
                 num = rtable.Rows.Count;
 
                 #endregion
@@ -952,11 +952,11 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                         for (int i = 0; i < day_count + 1; i++)
                         {
                             DateTime newdate = StartTime_dt.AddDays(i);
-                            DBAccess.MsSql acs1 = new DBAccess.MsSql();
+                            DBAccess.MsSql ms1 = new DBAccess.MsSql();
                             // The inner bounds use the first 15 characters of
                             // CustomExtension.ToDateTime(newdate), and the day's date part
                             // followed by 23:59:59.
-                            acs1.GetData(@"select * from  (select USERINFO.Name, CHECKINOUT.*  from CHECKINOUT  inner join USERINFO on CHECKINOUT.USERID=USERINFO.USERID where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID in (SELECT  DEPTID FROM [DEPARTMENTS] WHERE  DEPTID = " + Org + " )   " + (User == "" ? " " : " and CHECKINOUT.USERID = " + User) + ")"
+                            ms1.GetData(@"select * from  (select USERINFO.Name, CHECKINOUT.*  from CHECKINOUT  inner join USERINFO on CHECKINOUT.USERID=USERINFO.USERID where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID in (SELECT  DEPTID FROM [DEPARTMENTS] WHERE  DEPTID = " + Org + " )   " + (User == "" ? " " : " and CHECKINOUT.USERID = " + User) + ")"
                                             + @" and CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime
                                             + "')    and CHECKINOUT.CHECKTIME <= CONVERT(DateTime,'" + endtime
                                             + "') ) as b where USERID = " + dr["USERID"].ToString()
@@ -964,7 +964,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                             + "')and CHECKTIME <= CONVERT(DateTime,'" + CustomExtension.ToDateTime(newdate).Substring(0, 10) + " 23:59:59') order by CHECKTYPE");
 
                             DataTable wtable = new DataTable();
-                            wtable = acs1.Dt;
+                            wtable = ms1.Dt;
                             ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Week(newdate.DayOfWeek.ToString()));
                             date_row++;
                             foreach (DataRow dr1 in wtable.Rows)
@@ -1015,8 +1015,8 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                         for (int i = 0; i < day_count + 1; i++)
                         {
                             DateTime newdate = StartTime_dt.AddDays(i);
-                            DBAccess.MsSql acs1 = new DBAccess.MsSql();
-                            acs1.GetData(@"select * from  (select USERINFO.Name, CHECKINOUT.*  from CHECKINOUT  inner join USERINFO on CHECKINOUT.USERID=USERINFO.USERID where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID in (SELECT  DEPTID FROM [DEPARTMENTS] WHERE  DEPTID = " + Org + " )   " + (User == "" ? " " : " and CHECKINOUT.USERID = " + User) + ")"
+                            DBAccess.MsSql ms1 = new DBAccess.MsSql();
+                            ms1.GetData(@"select * from  (select USERINFO.Name, CHECKINOUT.*  from CHECKINOUT  inner join USERINFO on CHECKINOUT.USERID=USERINFO.USERID where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID in (SELECT  DEPTID FROM [DEPARTMENTS] WHERE  DEPTID = " + Org + " )   " + (User == "" ? " " : " and CHECKINOUT.USERID = " + User) + ")"
                                             + @" and CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime
                                             + "')    and CHECKINOUT.CHECKTIME <= CONVERT(DateTime,'" + endtime
                                             + "') ) as b where USERID = " + dr["USERID"].ToString()
@@ -1024,7 +1024,7 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                             + "')and CHECKTIME <= CONVERT(DateTime,'" + CustomExtension.ToDateTime(newdate).Substring(0, 10) + " 23:59:59')  order by CHECKTIME");
 
                             DataTable wtable = new DataTable();
-                            wtable = acs1.Dt;
+                            wtable = ms1.Dt;
                             ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Week(newdate.DayOfWeek.ToString()));
                             date_row++;
                             if (CustomExtension.DtHasRows(wtable))
@@ -1079,26 +1079,26 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                         ET.ws.get_Range("A1", "K1").RowHeight = 50;
                         ET.Write(1, 1, starttime.Substring(0, 10) + " - " + endtime.Substring(0, 10) + @"     出勤表");
 
-                        DBAccess.MsSql acs1 = new DBAccess.MsSql();
+                        DBAccess.MsSql ms1 = new DBAccess.MsSql();
                         // Rows[0] throws when the department is missing, which makes the export
                         // return -1.
-                        acs1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
-                        DataTable wtable1 = acs1.Dt;
+                        ms1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
+                        DataTable wtable1 = ms1.Dt;
                         string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
                         ET.Write(2, row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
 
                         for (int i = 0; i < day_count + 1; i++)
                         {
                             DateTime newdate = StartTime_dt.AddDays(i);
-                            DBAccess.MsSql acs2 = new DBAccess.MsSql();
-                            acs2.GetData(@"select * from  (select USERINFO.Name, CHECKINOUT.*  from CHECKINOUT  inner join USERINFO on CHECKINOUT.USERID=USERINFO.USERID where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID in (SELECT  DEPTID FROM [DEPARTMENTS] WHERE  DEPTID = " + Org + " )   " + (User == "" ? " " : " and CHECKINOUT.USERID = " + User) + ")"
+                            DBAccess.MsSql ms2 = new DBAccess.MsSql();
+                            ms2.GetData(@"select * from  (select USERINFO.Name, CHECKINOUT.*  from CHECKINOUT  inner join USERINFO on CHECKINOUT.USERID=USERINFO.USERID where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID in (SELECT  DEPTID FROM [DEPARTMENTS] WHERE  DEPTID = " + Org + " )   " + (User == "" ? " " : " and CHECKINOUT.USERID = " + User) + ")"
                                         + @" and CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime
                                         + "')   and CHECKINOUT.CHECKTIME <= CONVERT(DateTime,'" + endtime
                                         + "') ) as b where USERID = " + dr["USERID"].ToString()
                                         + " and CHECKTIME >=CONVERT(DateTime,'" + CustomExtension.ToDateTime(newdate).Substring(0, 15)
                                         + "')and CHECKTIME <= CONVERT(DateTime,'" + CustomExtension.ToDateTime(newdate).Substring(0, 10) + " 23:59:59')  order by CHECKTIME ");
                             DataTable wtable2 = new DataTable();
-                            wtable2 = acs2.Dt;
+                            wtable2 = ms2.Dt;
 
                             ET.Write(date_row, 1, newdate.Date.ToString("MM/dd") + Environment.NewLine + Week(newdate.DayOfWeek.ToString()));
                             date_row++;
@@ -1174,9 +1174,9 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                 ET.Write(3, 5, "下午");
                                 ET.Write(3, 6, "20:00");
                                 ET.Write(3, 7, "22:00");
-                                DBAccess.MsSql acs1 = new DBAccess.MsSql();
-                                acs1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
-                                DataTable wtable1 = acs1.Dt;
+                                DBAccess.MsSql ms1 = new DBAccess.MsSql();
+                                ms1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
+                                DataTable wtable1 = ms1.Dt;
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
                                 ET.Write(row, row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
@@ -1192,9 +1192,9 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                 ET.Write(band * (day_count + 4) + 3, 6, "20:00");
                                 ET.Write(band * (day_count + 4) + 3, 7, "22:00");
 
-                                DBAccess.MsSql acs1 = new DBAccess.MsSql();
-                                acs1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
-                                DataTable wtable1 = acs1.Dt;
+                                DBAccess.MsSql ms1 = new DBAccess.MsSql();
+                                ms1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
+                                DataTable wtable1 = ms1.Dt;
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
                                 ET.Write(2 + band * (day_count + 4), row2, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
@@ -1214,9 +1214,9 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                 ET.Write(3, 13, "20:00");
                                 ET.Write(3, 14, "22:00");
 
-                                DBAccess.MsSql acs1 = new DBAccess.MsSql();
-                                acs1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
-                                DataTable wtable1 = acs1.Dt;
+                                DBAccess.MsSql ms1 = new DBAccess.MsSql();
+                                ms1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
+                                DataTable wtable1 = ms1.Dt;
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
                                 ET.Write(2, row2 + 7, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
@@ -1232,9 +1232,9 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                                 ET.Write(band * (day_count + 4) + 3, 13, "20:00");
                                 ET.Write(band * (day_count + 4) + 3, 14, "22:00");
 
-                                DBAccess.MsSql acs1 = new DBAccess.MsSql();
-                                acs1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
-                                DataTable wtable1 = acs1.Dt;
+                                DBAccess.MsSql ms1 = new DBAccess.MsSql();
+                                ms1.GetData("select * from DEPARTMENTS where DEPTID = " + Org);
+                                DataTable wtable1 = ms1.Dt;
                                 string Depname = wtable1.Rows[0]["DEPTNAME"].ToString();
                                 ET.Write(2 + band * (day_count + 4), row2 + 7, Depname + Environment.NewLine + dr["USERNUM"].ToString() + Environment.NewLine + dr["Name"].ToString());
                             }
@@ -1255,15 +1255,15 @@ where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID 
                         for (int i = 0; i < day_count + 1; i++)
                         {
                             DateTime newdate = StartTime_dt.AddDays(i);
-                            DBAccess.MsSql acs2 = new DBAccess.MsSql();
-                            acs2.GetData(@"select * from  (select USERINFO.Name, CHECKINOUT.*  from CHECKINOUT  inner join USERINFO on CHECKINOUT.USERID=USERINFO.USERID where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID in (SELECT  DEPTID FROM [DEPARTMENTS] WHERE  DEPTID = " + Org + " )   " + (User == "" ? " " : " and CHECKINOUT.USERID = " + User) + ")"
+                            DBAccess.MsSql ms2 = new DBAccess.MsSql();
+                            ms2.GetData(@"select * from  (select USERINFO.Name, CHECKINOUT.*  from CHECKINOUT  inner join USERINFO on CHECKINOUT.USERID=USERINFO.USERID where CHECKINOUT.USERID in( select  USERID  from  USERINFO where  DEFAULTDEPTID in (SELECT  DEPTID FROM [DEPARTMENTS] WHERE  DEPTID = " + Org + " )   " + (User == "" ? " " : " and CHECKINOUT.USERID = " + User) + ")"
                                          + @" and CHECKINOUT.CHECKTIME >= CONVERT(DateTime,'" + starttime
                                          + "')    and CHECKINOUT.CHECKTIME <= CONVERT(DateTime,'" + endtime
                                          + "') ) as b where USERID = " + dr["USERID"].ToString()
                                          + " and CHECKTIME >= CONVERT(DateTime,'" + CustomExtension.ToDateTime(newdate).Substring(0, 15)
                                          + "')and CHECKTIME <= CONVERT(DateTime,'" + CustomExtension.ToDateTime(newdate).Substring(0, 10) + " 23:59:59') order by CHECKTIME ");
                             DataTable wtable2 = new DataTable();
-                            wtable2 = acs2.Dt;
+                            wtable2 = ms2.Dt;
 
                             if (side == 0)
                             {
