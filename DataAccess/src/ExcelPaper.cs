@@ -29,7 +29,7 @@ namespace DataAccess
         }
 
         /// <summary>
-        /// 取得部門worksheets
+        /// 取得部門名單
         /// </summary>
         /// <returns></returns>
         public static DataTable Gedrp()
@@ -61,7 +61,7 @@ namespace DataAccess
         }
 
         /// <summary>
-        /// 取得員工worksheets
+        /// 取得員工名單
         /// </summary>
         /// <returns></returns>
         public static DataTable GeUser()
